@@ -19,9 +19,8 @@ void Report(string what)
 {
     var wizard = scene.wizard.transform.position;
     var camera = scene.camera.transform.position;
-    var waves = string.Join("/", new[] { scene.blueCrabs, scene.moreCrabs, scene.dragons }.Select(w => w.Count(m => m.activeSelf)));
     Console.WriteLine($"{time,4:0.0} s {what,-26} wizard ({wizard.x:0.0}, {wizard.y:0.0}) dir {boss.direction} health {boss.health}, " +
-        $"projectiles {Object.FindObjectsOfType<Bullet>().Length}, waves active {waves}, " +
+        $"projectiles {Object.FindObjectsOfType<Bullet>().Length}, waves active {scene.WavesActive}, " +
         $"player health {scene.player.GetComponent<PlayerMovment>().currentHealth}, camera ({camera.x}, {camera.y}, {camera.z})");
 }
 
@@ -89,6 +88,10 @@ public class Scene
         boss.MoreCrabs = moreCrabs;
         boss.Dragons = dragons;
     }
+
+    /// <summary>How many minions of each wave are active, as "blue/more/dragons".</summary>
+    public string WavesActive =>
+        string.Join("/", new[] { blueCrabs, moreCrabs, dragons }.Select(w => w.Count(m => m != null && m.activeSelf)));
 
     /// <summary>A new swing of the Player's sword.</summary>
     public GameObject Swing() => Object.Instantiate(sword, player.transform.position, Quaternion.identity);

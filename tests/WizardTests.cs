@@ -11,8 +11,6 @@ public class WizardTests : SceneTest
 
     static Rigidbody2D[] Projectiles => Object.FindObjectsOfType<Rigidbody2D>();
 
-    string WavesActive => string.Join("/", new[] { scene.blueCrabs, scene.moreCrabs, scene.dragons }.Select(w => w.Count(m => m != null && m.activeSelf)));
-
     GameObject Hit()
     {
         var sword = scene.Swing();
@@ -111,12 +109,12 @@ public class WizardTests : SceneTest
         AssertBurst(Assert.Single(Bursts), Color.red, 0.7f);
         Assert.True(Player.canMove && Player.canAttack);
         Assert.Equal(5, AttackDir);
-        Assert.Equal("2/0/0", WavesActive);
+        Assert.Equal("2/0/0", scene.WavesActive);
         scene.blueCrabs[0].SetActive(false);
         for (int i = 0; i < 5; i++) Hit();
-        Assert.Equal("1/1/0", WavesActive);
+        Assert.Equal("1/1/0", scene.WavesActive);
         for (int i = 0; i < 5; i++) Hit();
-        Assert.Equal("1/1/1", WavesActive);
+        Assert.Equal("1/1/1", scene.WavesActive);
     }
 
     [Fact]
@@ -129,7 +127,7 @@ public class WizardTests : SceneTest
         Engine.RunFrame(0);
         Hit();
         Assert.True(scene.wizard == null);
-        Assert.Equal("0/0/0", WavesActive);
+        Assert.Equal("0/0/0", scene.WavesActive);
         Assert.Equal(new[] { 0.5f, 0.5f, 1.5f, 3 }, Bursts.Select(b => b.sizeOverLifetime.xMultiplier).OrderBy(s => s));
         Assert.All(Bursts, b => Assert.Equal(Color.red, b.main.startColor));
         Assert.Equal(new Vector3(2, 3, 0), Bursts.Single(b => b.sizeOverLifetime.xMultiplier == 3).transform.position);
