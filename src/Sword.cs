@@ -72,17 +72,16 @@ public class Sword : MonoBehaviour
         GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetInteger("attackDir", 5);
     }
 
-    public void CrabDeathParticles() {
+    public void CrabDeathParticles(GameObject crab) {
         GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMovment>().canAttack = true;
         var main = ps.main;
         var sizeOverLifetime = ps.sizeOverLifetime;
         
         main.startColor = Color.red;
-        // The size is read from the Crab component of the object that FindGameObjectWithTag
-        // returns for the Crab tag.
-        sizeOverLifetime.xMultiplier = GameObject.FindGameObjectWithTag("Crab").GetComponent<Crab>().crabDeathParticlesSize;
-        sizeOverLifetime.yMultiplier = GameObject.FindGameObjectWithTag("Crab").GetComponent<Crab>().crabDeathParticlesSize;
-        sizeOverLifetime.zMultiplier = GameObject.FindGameObjectWithTag("Crab").GetComponent<Crab>().crabDeathParticlesSize;
+        // The size is read from the Crab component of the crab that died.
+        sizeOverLifetime.xMultiplier = crab.GetComponent<Crab>().crabDeathParticlesSize;
+        sizeOverLifetime.yMultiplier = crab.GetComponent<Crab>().crabDeathParticlesSize;
+        sizeOverLifetime.zMultiplier = crab.GetComponent<Crab>().crabDeathParticlesSize;
         Instantiate(swordParticles, this.transform.position, this.transform.rotation);
         GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetInteger("attackDir", 5);
     }

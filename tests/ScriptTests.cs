@@ -135,9 +135,11 @@ public class ScriptTests : SceneTest
     public void CrabKillBurstIsSizedByTheCrab()
     {
         scene.blueCrabs[0].SetActive(true);
+        scene.blueCrabs[1].SetActive(true);
         scene.blueCrabs[0].GetComponent<Crab>().crabDeathParticlesSize = 2;
-        Swing().CrabDeathParticles();
-        AssertBurst(Assert.Single(Bursts), Color.red, 2);
+        scene.blueCrabs[1].GetComponent<Crab>().crabDeathParticlesSize = 3;
+        Swing().CrabDeathParticles(scene.blueCrabs[1]);
+        AssertBurst(Assert.Single(Bursts), Color.red, 3);
         Assert.True(Player.canAttack);
         Assert.Equal(5, AttackDir);
     }
